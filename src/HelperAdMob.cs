@@ -10,8 +10,7 @@ using GoogleMobileAds.Api;
 public class HelperAdMob : MonoBehaviour
 {
 	/// <summary>
-	/// Set once an interstitial loads and never cleared here, so a later LoadAdMob returns at once
-	/// even if no fresh ad is ready.
+	/// Set when an interstitial loads; RequestInterstitial clears it until the new ad has loaded.
 	/// </summary>
 	public static bool adMobIsAvailable = false;
 
@@ -108,6 +107,7 @@ public class HelperAdMob : MonoBehaviour
 	#region INTERSTITIAL
 	public void RequestInterstitial()
 	{
+		adMobIsAvailable = false;
 		_interstitial = new InterstitialAd (AD_UNIT_ID_INTERSTITIAL);
 
 		AdRequest request = new AdRequest.Builder()

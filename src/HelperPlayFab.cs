@@ -58,6 +58,7 @@ public class HelperPlayFab : MonoBehaviour {
                 Debug.Log("(existing account)");
             }
 
+            GetUserData();
             CheckPlayfabVirtualCurrency("CO", result.NewlyCreated);
             GetCatalogCustomization();
             GetCatalogConfig();
@@ -463,7 +464,7 @@ public class HelperPlayFab : MonoBehaviour {
                             JSONNode customDataJson = JSON.Parse(item.CustomData);
                             foreach (KeyValuePair<string, JSONNode> result1 in customDataJson.AsObject)
                             {
-                                GameController.config.Add(result1.Key, result1.Value.Value);
+                                GameController.config[result1.Key] = result1.Value.Value;
                             }
                             nbConfigDone++;
                         }

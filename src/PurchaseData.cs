@@ -1,0 +1,7 @@
+/// <summary>
+/// A coin pack as its shop tile shows it.
+/// </summary>
+public class PurchaseData
+{
+    public int coins;
+}

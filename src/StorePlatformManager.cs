@@ -1,0 +1,6 @@
+/// <summary>
+/// The platform's billing manager.
+/// </summary>
+public class StorePlatformManager
+{
+}
