@@ -185,8 +185,12 @@ namespace UnityEngine
 
         internal void Step()
         {
-            done = !routine.MoveNext();
-            wait = done ? null : routine.Current;
+            do
+            {
+                done = !routine.MoveNext();
+                wait = done ? null : routine.Current;
+            }
+            while (wait is Coroutine c && c.done);
             if (wait is WaitForSeconds w)
             {
                 resumeAt = Time.time + w.seconds;
