@@ -21,6 +21,8 @@ public static class Program
         playFab.titleID = titleId;
         new GameObject("_sdk_admob").AddComponent<HelperAdMob>();
         new GameObject("_sdk_notifications").AddComponent<HelperNotifications>();
+        new GameObject("_sdk_facebook").AddComponent<HelperFacebookTracking>();
+        new GameObject("_sdk_gameanalytics").AddComponent<HelperGameAnalytics>();
         new GameObject("_sdk_leaderboard").AddComponent<HelperLeaderboard>();
         new GameObject("game_loader").AddComponent<GameLoader>();
         new GameObject("game_controller").AddComponent<GameController>();
