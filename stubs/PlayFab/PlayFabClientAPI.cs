@@ -96,7 +96,12 @@ namespace PlayFab
             {
                 throw new Refusal("Insufficient funds");
             }
-            _player.VirtualCurrency[currency] -= amount;
+            Credit(currency, -amount);
+        }
+
+        static void Credit(string currency, int amount)
+        {
+            _player.VirtualCurrency[currency] = _player.VirtualCurrency.GetValueOrDefault(currency) + amount;
         }
 
         /// <summary>Adds the item to the inventory; a bundle also adds each item and currency that it holds.</summary>
@@ -105,7 +110,7 @@ namespace PlayFab
             List<string> contents = item.Bundle?.BundledItems;
             foreach (KeyValuePair<string, uint> currency in item.Bundle?.BundledVirtualCurrencies ?? new Dictionary<string, uint>())
             {
-                _player.VirtualCurrency[currency.Key] = _player.VirtualCurrency.GetValueOrDefault(currency.Key) + (int)currency.Value;
+                Credit(currency.Key, (int)currency.Value);
             }
             List<ItemInstance> granted = new List<ItemInstance> { new ItemInstance { ItemId = item.ItemId, BundleContents = contents } };
             granted.AddRange((contents ?? new List<string>()).Select(id => new ItemInstance { ItemId = id }));
@@ -177,7 +182,7 @@ namespace PlayFab
         {
             Answer(onSuccess, onError, () =>
             {
-                _player.VirtualCurrency[request.VirtualCurrency] = _player.VirtualCurrency.GetValueOrDefault(request.VirtualCurrency) + request.Amount;
+                Credit(request.VirtualCurrency, request.Amount);
                 return new ModifyUserVirtualCurrencyResult();
             });
         }
@@ -186,7 +191,7 @@ namespace PlayFab
         {
             Answer(onSuccess, onError, () =>
             {
-                _player.VirtualCurrency[request.VirtualCurrency] = _player.VirtualCurrency.GetValueOrDefault(request.VirtualCurrency) - request.Amount;
+                Credit(request.VirtualCurrency, -request.Amount);
                 return new ModifyUserVirtualCurrencyResult();
             });
         }
