@@ -282,7 +282,7 @@ namespace UnityEngine
         {
             foreach (Coroutine c in coroutines.ToArray())
             {
-                if (!c.owner.gameObject.activeInHierarchy || c.owner.destroyed)
+                if (!c.owner.gameObject.activeInHierarchy)
                 {
                     coroutines.Remove(c);
                 }
