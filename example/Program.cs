@@ -115,7 +115,7 @@ public static class Program
                 {
                     continue;
                 }
-                object[] values = parameters.Select((p, i) => i < args.Length ? Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
+                object[] values = parameters.Select((p, i) => i >= args.Length ? p.DefaultValue : p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i]) : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
                 object result = method.Invoke(owner, BindingFlags.DoNotWrapExceptions, null, values, null);
                 if (result is IEnumerator routine)
                 {
