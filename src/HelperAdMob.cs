@@ -23,6 +23,7 @@ public class HelperAdMob : MonoBehaviour
 
 	private BannerView _bannerView;
 	private InterstitialAd _interstitial;
+	private IEnumerator _loadAdMob;
 
 	#region ADMOB
 	#region BANNER
@@ -92,9 +93,9 @@ public class HelperAdMob : MonoBehaviour
 		
 	void HandleBannerClosed (object sender, System.EventArgs args)
 	{
-        // The banner view is destroyed on close, so DisplayBanner afterwards acts on a destroyed
-        // view until RequestBanner runs again.
+        // The banner view is destroyed on close and a new one requested, as for the interstitial.
         _bannerView.Destroy ();
+        RequestBanner ();
     }
 		
 	void HandleBannerLeftApplication (object sender, System.EventArgs args)
@@ -138,12 +139,11 @@ public class HelperAdMob : MonoBehaviour
 	}
 		
 	/// <summary>
-	/// StopCoroutine is given a new enumerator rather than the running one, so the LoadAdMob wait
-	/// loop keeps polling.
+	/// Stops the running LoadAdMob wait loop, as the ad it waits for won't load.
 	/// </summary>
 	void HandleInterstitialFailedToLoad (object sender, AdFailedToLoadEventArgs args)
 	{
-		StopCoroutine (LoadAdMob ());
+		StopCoroutine (_loadAdMob);
 	}
 		
 	void HandleInterstitialOpened (object sender, System.EventArgs args)
@@ -200,12 +200,15 @@ public class HelperAdMob : MonoBehaviour
 	/// </summary>
 	public IEnumerator RetryAdMob()
 	{
-		yield return StartCoroutine (LoadAdMob ());
+		_loadAdMob = LoadAdMob ();
+		yield return StartCoroutine (_loadAdMob);
 		yield return StartCoroutine (LaunchAd ());
 	}
 
 	public IEnumerator LoadAdMob()
 	{
+		if(_interstitial != null)
+			_interstitial.Destroy ();
 		RequestInterstitial ();
 		// Polls every 0.1 s with no time limit.
 		while(!adMobIsAvailable)

@@ -370,7 +370,10 @@ public class HelperPlayFab : MonoBehaviour {
                     StoreItemsManager.instance.items[i].idPbg = i;
                     StoreItemsManager.instance.items[i].idStore = item.ItemId;
 
-                    StoreItemsManager.instance.items[i].name = playfabItems[item.ItemId].DisplayName;
+                    if (playfabItems.ContainsKey(item.ItemId))
+                    {
+                        StoreItemsManager.instance.items[i].name = playfabItems[item.ItemId].DisplayName;
+                    }
                     if (playfabItems.ContainsKey(item.ItemId) && playfabItems[item.ItemId].CustomData != null)
                     {
                         JSONNode customDataJson = JSON.Parse(playfabItems[item.ItemId].CustomData);
@@ -480,6 +483,7 @@ public class HelperPlayFab : MonoBehaviour {
                 else
                 {
                     Debug.Log("No catalog available");
+                    LoadDefaultConfig();
                     GameLoader.instance.isConfigPlayFabLoaded = true;
                 }
             }, (error) =>
@@ -487,6 +491,7 @@ public class HelperPlayFab : MonoBehaviour {
                 GameLoader.instance.isConfigPlayFabLoaded = true;
                 Debug.Log("Got error retrieving catalog config");
                 Debug.Log(error.ErrorMessage);
+                LoadDefaultConfig();
             });            
     }    
 

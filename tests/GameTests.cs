@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using GAFInternal.Core;
+using GoogleMobileAds.Api;
 using PlayFab;
 using PlayFab.ClientModels;
 using UnityEngine;
@@ -196,7 +198,15 @@ public class GameTests
         ads.DisplayBanner(true);
         ads.DisplayBanner(false);
         Assert.Matches("Bottom: shown\\s+Banner .* Bottom: hidden", Log);
+        ((BannerView)typeof(HelperAdMob).GetField("_bannerView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ads)).Click();
+        Frames(3);
+        ads.DisplayBanner(true);
+        Assert.Matches("Bottom: shown\\s*$", Log);
 
+        Ad.loadError = "No fill";
+        ads.StartCoroutine(ads.RetryAdMob());
+        Frames(20);
+        Ad.loadError = null;
         ads.StartCoroutine(ads.RetryAdMob());
         Frames(20);
         Assert.Matches("Interstitial .*: shown\\s+Music mute True\\s+.*destroyed\\s+Music mute False\\s+Interstitial .*: load for", Log);

@@ -85,14 +85,28 @@ namespace GoogleMobileAds.Api
     {
         public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
+        /// <summary>When a test's own call sets it, requests fail with this message, as with no fill.</summary>
+        public static string loadError;
         protected string description;
-        protected bool loaded;
+        protected bool loaded, destroyed;
 
+        /// <summary>Loads on the next frame; a destroyed ad raises nothing.</summary>
         public void LoadAd(AdRequest request)
         {
             Debug.Log(description + ": load for test devices " + string.Join(", ", request.testDevices));
+            string error = loadError;
             AdsEventExecutor.Later(() =>
             {
+                if (destroyed)
+                {
+                    return;
+                }
+                if (error != null)
+                {
+                    Debug.Log(description + ": failed to load, " + error);
+                    AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = error });
+                    return;
+                }
                 loaded = true;
                 Debug.Log(description + ": loaded");
                 AdLoaded?.Invoke(this, EventArgs.Empty);
@@ -102,18 +116,22 @@ namespace GoogleMobileAds.Api
         public void Destroy()
         {
             loaded = false;
+            destroyed = true;
             Debug.Log(description + ": destroyed");
         }
 
-        protected void Open()
+        /// <summary>The viewer opens the ad, and closes it on the next frame.</summary>
+        protected void View()
         {
-            AdOpened?.Invoke(this, EventArgs.Empty);
-        }
-
-        protected void Close()
-        {
-            AdClosing?.Invoke(this, EventArgs.Empty);
-            AdClosed?.Invoke(this, EventArgs.Empty);
+            AdsEventExecutor.Later(() =>
+            {
+                AdOpened?.Invoke(this, EventArgs.Empty);
+                AdsEventExecutor.Later(() =>
+                {
+                    AdClosing?.Invoke(this, EventArgs.Empty);
+                    AdClosed?.Invoke(this, EventArgs.Empty);
+                });
+            });
         }
     }
 
@@ -126,7 +144,14 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            Debug.Log(description + ": shown");
+            Debug.Log(description + (destroyed ? ": destroyed, not shown" : ": shown"));
+        }
+
+        /// <summary>The viewer taps the banner and comes back on the next frame.</summary>
+        public void Click()
+        {
+            Debug.Log(description + ": tapped");
+            View();
         }
 
         public void Hide()
@@ -151,11 +176,7 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Debug.Log(description + ": shown");
-            AdsEventExecutor.Later(() =>
-            {
-                Open();
-                AdsEventExecutor.Later(Close);
-            });
+            View();
         }
     }
 }
