@@ -20,7 +20,7 @@ public class HelperFacebookTracking : Singleton<HelperFacebookTracking>
         // The gold count goes as the event's value to sum, and the item as a parameter.
         FB.LogAppEvent(
             AppEventName.SpentCredits,
-            (float?)numGold,
+            numGold,
             parameters
         );
     }
