@@ -230,8 +230,8 @@ public class HelperPlayFab : MonoBehaviour {
     void UnactiveAdvertising()
     {
         HelperPlayerPrefs.SetInt("ppKeyIsPremium", 1);
-        HelperAdMob e = GameObject.Find("_sdk_admob").GetComponent<HelperAdMob>();
-        e.DisplayBanner(false);
+        HelperAdMob helperAdMob = GameObject.Find("_sdk_admob").GetComponent<HelperAdMob>();
+        helperAdMob.DisplayBanner(false);
     }
 
     void ActiveSkinVisibility()
@@ -295,8 +295,7 @@ public class HelperPlayFab : MonoBehaviour {
                     if (!PlayerPrefs.HasKey(item.Key))
                     {
                         int value;
-                        bool parseResult = Int32.TryParse(item.Value.Value, out value);
-                        if (parseResult)
+                        if (Int32.TryParse(item.Value.Value, out value))
                         {
                             HelperPlayerPrefs.SetInt(item.Key, value);
                         }
